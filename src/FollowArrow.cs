@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class FollowArrow : MonoBehaviour {
+
+ public GameObject FollowingObject;
+ public Vector3 offset;
+ public float speed;
+ public  Transform target;
+	
+// Update is called once per frame
+void Update ()
+	{
+	 Vector3 postest= FollowingObject.transform.position  +  offset;
+
+	 // The lerp factor is frame-based, so the arrow eases toward the offset point instead of
+	 // snapping to it.
+	 gameObject.transform.position = Vector3.Lerp (gameObject.transform.position,postest,Time.deltaTime*speed);
+	 gameObject.transform.LookAt(target);
+	}
+
+}

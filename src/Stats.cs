@@ -132,7 +132,7 @@ public class Stats : MonoBehaviour {
 		if(!lose && HP <= 1){
 			
 			if(Arcade){
-				gameObject.GetComponent<Lose1>().LoseS();
+				gameObject.GetComponent<Fail_Lose>().Fail_Start();
 				lose = true;
 				
 			}else{

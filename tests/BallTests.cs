@@ -53,6 +53,38 @@ public class BallTests
 	}
 
 	[Fact]
+	public void CameraTurnPausesTheTouchBallAndTheRigFollows ()
+	{
+		GameObject ball = Level (2, 0);
+		Transform cam = Camera.main.transform;
+		SmoothLookAt look = cam.gameObject.AddComponent<SmoothLookAt> ();
+		look.target = ball.transform;
+		look.Player = ball.GetComponent<BallP> ();
+		look.RotSpeed = 9;
+		TouchControll follow = cam.parent.gameObject.AddComponent<TouchControll> ();
+		follow.FollowingObject = ball;
+		follow.speed = 5;
+		MovingControl moving = ball.AddComponent<MovingControl> ();
+		Scene.Add<BoxCollider> (Scene.Make ("Ground"), new Vector3 (0, -1, 0)).size = new Vector3 (50, 1, 50);
+		Engine.Step (0.02f);
+		cam.SendMessage ("leftStart");
+		Engine.Run (1);
+		Assert.False (look.Player.enabled);
+		Assert.InRange (cam.parent.eulerAngles.y, 270, 273);
+		Assert.True (Vector3.Dot (cam.forward, (ball.transform.position - cam.position).normalized) > 0.99f);
+
+		cam.SendMessage ("leftOver");
+		Assert.True (look.Player.enabled);
+		ball.rigidbody.velocity = new Vector3 (0, 0, 5);
+		Engine.Run (0.5f);
+		Assert.True (moving.isMoving);
+		ball.rigidbody.velocity = Vector3.zero;
+		Engine.Run (1);
+		Assert.False (moving.isMoving);
+		Assert.True (Vector3.Distance (cam.parent.position, ball.transform.position) < 0.1f);
+	}
+
+	[Fact]
 	public void TeslaStrikeTakesHpThroughTheBall ()
 	{
 		Scene.Reset ();

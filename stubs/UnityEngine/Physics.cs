@@ -73,7 +73,7 @@ namespace UnityEngine
 
 		public void AddForce (Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			wokenFrame = Time.frameCount;
+			if (force != Vector3.zero) wokenFrame = Time.frameCount;
 			if (mode == ForceMode.Force) acceleration += force / mass;
 			if (mode == ForceMode.Acceleration) acceleration += force;
 			if (mode == ForceMode.Impulse) velocityChange += force / mass;

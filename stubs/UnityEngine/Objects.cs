@@ -8,8 +8,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
-		internal readonly int id = ++nextId;
+		internal static int nextId;
+		internal int id = ++nextId;
 		internal bool destroyed;
 		string mName = string.Empty;
 
@@ -184,6 +184,8 @@ namespace UnityEngine
 		internal Component CloneFor (GameObject owner)
 		{
 			Component c = (Component)MemberwiseClone ();
+			// A clone is another object: its own id, so its contacts and hash are its own.
+			c.id = ++nextId;
 			c.gameObject = owner;
 			c.OnCloned ();
 			return c;

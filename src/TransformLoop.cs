@@ -26,6 +26,6 @@ public class TransformLoop : MonoBehaviour
 	void ScaleLoop () 
 	{
 		iTween.ScaleTo(gameObject, Scale, 1f);
-		ReScale ();
+		Invoke ("ReScale", 1f);
 	}
 }

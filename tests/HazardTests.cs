@@ -29,7 +29,6 @@ public class HazardTests
 		b.GroundDistance = 1;
 		b.explo = Scene.Make ("Blast", at, null, "Effect").AddComponent<ParticleSystem> ();
 		b.explo.gameObject.AddComponent<AudioSource> ();
-		Scene.Make ("Smoke", at, b.explo.transform);
 		b.explo.gameObject.SetActive (false);
 		return b;
 	}

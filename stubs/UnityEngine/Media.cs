@@ -138,7 +138,7 @@ namespace UnityEngine
 			get {
 				if (playing == null || playing.speed == 0) return false;
 				float left = playing.speed > 0 ? playing.length - playing.time : playing.time;
-				return Time.timeExact - playedAt < left / Math.Abs (playing.speed) - 1e-6;
+				return Time.timeExact - playedAt < left / Math.Abs (playing.speed) - 1e-6 * Time.timeScale;
 			}
 		}
 

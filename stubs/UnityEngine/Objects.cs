@@ -256,7 +256,8 @@ namespace UnityEngine
 		{
 			get {
 				if (waitFor != null) return waitFor.done;
-				return lastFrame < Time.frameCount && Time.timeExact + 1e-6 >= resumeAt;
+				// The rounding allowance shrinks with timeScale, so a paused game's tiny waits still last.
+				return lastFrame < Time.frameCount && Time.timeExact + 1e-6 * Time.timeScale >= resumeAt;
 			}
 		}
 

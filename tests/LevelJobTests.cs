@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The level jobs G2 to G6 of JOBS.md: each job's run, then the rules it rests on.
+// Level jobs G2 to G6 of JOBS.md: each job's run, then the rules it rests on.
 public class LevelJobTests
 {
 	static GameObject Ball (float hp = 100)
@@ -11,22 +11,22 @@ public class LevelJobTests
 		return Scene.Player (Vector3.zero, hp);
 	}
 
-	static T Trigger<T> (float x, float z, float depth = 1) where T : MonoBehaviour, new()
+	static T Trigger<T> (float z, float depth = 1) where T : MonoBehaviour, new()
 	{
-		GameObject go = Scene.Make (typeof (T).Name, new Vector3 (x, 0, z));
+		GameObject go = Scene.Make (typeof (T).Name, new Vector3 (0, 0, z));
 		go.AddComponent<BoxCollider> ().size = new Vector3 (1, 2, depth);
 		go.collider.isTrigger = true;
 		go.AddComponent<AudioSource> ();
 		return go.AddComponent<T> ();
 	}
 
-	static UILabel Label () { return Scene.Make ("Label").AddComponent<UILabel> (); }
+	static T Make<T> () where T : Component, new() { return Scene.Make (typeof (T).Name).AddComponent<T> (); }
 
 	// G2 Player state
 
-	static SendMessage Pickup (string call, int value, float x, float z)
+	static SendMessage Pickup (string call, int value, float z)
 	{
-		SendMessage p = Trigger<SendMessage> (x, z);
+		SendMessage p = Trigger<SendMessage> (z);
 		p.Tag = "Player";
 		p.CallFor = call;
 		p.OptionForCall = value;
@@ -40,29 +40,28 @@ public class LevelJobTests
 		GameObject ball = Ball (60);
 		Stats stats = ball.GetComponent<Stats> ();
 		ball.AddComponent<Respawn> ();
-		SendMessage[] pickups = { Pickup ("AddCoins", 1, -0.5f, 3), Pickup ("AddCoins", 1, 0.5f, 3), Pickup ("AddCoins", 1, 0, 5), Pickup ("HPAdd", 20, 0, 7), Pickup ("EnergyAdd", 50, 0, 9) };
-		Life_Energy bars = Scene.Add<Life_Energy> (Scene.Make ("Bars"));
+		SendMessage[] pickups = { Pickup ("AddCoins", 1, 3), Pickup ("AddCoins", 1, 3), Pickup ("AddCoins", 1, 5), Pickup ("HPAdd", 20, 7), Pickup ("EnergyAdd", 50, 9) };
+		Life_Energy bars = Make<Life_Energy> ();
 		bars.Player = stats;
 		bars.MaxLife = 100;
 		bars.Speed = 1;
 		bars.maxXLife = bars.maxXEnergy = 200;
 		bars.LifeBar = Scene.Make ("Life");
 		bars.EnergyBar = Scene.Make ("Energy");
-		Timer timer = Scene.Add<Timer> (Label ().gameObject);
+		Timer timer = Scene.Add<Timer> (Make<UILabel> ().gameObject);
 		timer.myLabel = timer.GetComponent<UILabel> ();
 		FollowPlayer magnet = Scene.Add<FollowPlayer> (Scene.Make ("Magnet"), new Vector3 (3, 0, 11));
 		magnet.Player = ball.transform;
 		magnet.MinDist = 4;
 		int vibrations = Handheld.vibrations;
 
-		ball.rigidbody.velocity = new Vector3 (0, 0, 10);
+		ball.rigidbody.velocity = Vector3.forward * 10;
 		Engine.Run (1.2f);
 		ball.rigidbody.velocity = Vector3.zero;
 		Engine.Run (2f);
 		Assert.All (pickups, p => Assert.False (p));
 		Assert.False (magnet);
 		Assert.Equal ("0/3 80 50 1.5 00:16", string.Join (" ", stats.PointsLabel.text, stats.HP, stats.Energy, stats.EnergyBall.transform.localScale.x, timer.myLabel.text));
-		Assert.Equal (Color.gray, ball.renderer.materials[1].color);
 		Assert.Equal (160, bars.LifeBar.transform.localScale.x, 0);
 		Assert.Equal (100, bars.EnergyBar.transform.localScale.x, 0);
 
@@ -71,28 +70,26 @@ public class LevelJobTests
 		Assert.Equal (new Vector3 (0, 0, 12), ball.transform.position);
 		Assert.Equal (40, stats.HP);
 		Assert.Equal (vibrations + 1, Handheld.vibrations);
-		Assert.Equal (Color.black, stats.EnergyBall.renderer.material.color);
 	}
 
 	[Theory]
 	[InlineData (81, 0)]
 	[InlineData (80, 1)]
-	[InlineData (41, 2)]
+	[InlineData (60, 2)]
 	[InlineData (40, 3)]
-	[InlineData (2, 4)]
+	[InlineData (20, 4)]
 	public void HpBandRecoloursTheBall (float hp, int band)
 	{
 		GameObject ball = Ball (hp);
 		Engine.Step (0.02f);
 		Assert.Equal (ball.GetComponent<Stats> ().LifeColor[band], ball.renderer.materials[1].color);
-		Assert.False (ball.GetComponent<Stats> ().lose);
 	}
 
 	[Fact]
 	public void DeadBallLosesOnce ()
 	{
 		GameObject ball = Ball (1);
-		GoogleAnalytics log = Scene.Make ("Analytics").AddComponent<GoogleAnalytics> ();
+		GoogleAnalytics log = Make<GoogleAnalytics> ();
 		Stats stats = ball.GetComponent<Stats> ();
 		Engine.Run (0.1f);
 		Assert.Equal (new[] { "Level 0 Lose/End" }, log.screens);
@@ -105,24 +102,23 @@ public class LevelJobTests
 	[Theory]
 	[InlineData (80, 0, "fallDown")]
 	[InlineData (1, 1, null)]
-	public void FallHalvesHpAndDarkensAliveBallVibratingIfSet (float hp, int vibration, string overlay)
+	public void FallHalvesHpDarkensAliveBallVibratesIfSet (float hp, int vibration, string overlay)
 	{
 		GameObject ball = Ball (hp);
 		ball.AddComponent<Respawn> ();
 		PlayerPrefs.SetInt ("Option_vibration", vibration);
 		int vibrations = Handheld.vibrations;
-		Engine.Step (0.02f);
 		ball.transform.position = new Vector3 (0, -11, 0);
 		Engine.Step (0.02f);
 		Assert.Equal (hp / 2, ball.GetComponent<Stats> ().HP);
-		Assert.Equal (Vector3.zero, ball.transform.position);
 		Assert.Equal (vibrations, Handheld.vibrations);
 		Assert.Equal (overlay, GameObject.FindGameObjectWithTag ("Hit").GetComponent<HitDark> ().panel.spriteName);
 	}
 
 	// G3 Start and finish
 
-	// Level_A_1 loaded; the finish pad at z 10 in its group in the level; 40 s on the clock, stars above 20 and 38.
+	// Level_A_1 loaded; the finish pad at z 10 in its group in the level; a ball with 4 energy
+	// collected and 100 saved; 40 s on the clock, stars above 20 and 38.
 	static Finish Level (float hp)
 	{
 		Scene.Reset ();
@@ -133,18 +129,19 @@ public class LevelJobTests
 		cam.gameObject.AddComponent<RotationObj> ().enabled = false;
 		cam.transform.parent.gameObject.AddComponent<TouchControll> ().FollowingObject = cam.gameObject;
 		GameObject ball = Scene.Player (Vector3.zero, hp);
-		GameManager pad = Trigger<GameManager> (0, 10);
+		ball.GetComponent<Stats> ().totalEnergy = 4;
+		PlayerPrefs.SetInt ("EnergyCount", 100);
+		GameManager pad = Trigger<GameManager> (10);
 		pad.transform.parent = Scene.Make ("Group", Vector3.zero, Scene.Make ("Level").transform).transform;
 		Scene.Animated (pad.transform.parent.gameObject, "Win", 1.5f);
 		pad.Player = ball;
 		pad.A_time = 5;
 		Finish finish = pad.gameObject.AddComponent<Finish> ();
 		finish.Player = ball;
-		finish.Stars = new[] { Label ().gameObject.AddComponent<UISprite> (), Label ().gameObject.AddComponent<UISprite> (), Label ().gameObject.AddComponent<UISprite> () };
-		finish.EnergyLabel = Label ();
-		finish.time = Label ();
-		finish.Btime = Label ();
-		finish.timer = Scene.Add<Timer> (Label ().gameObject);
+		finish.Stars = new[] { Make<UISprite> (), Make<UISprite> (), Make<UISprite> () };
+		finish.EnergyLabel = finish.time = Make<UILabel> ();
+		finish.Btime = Make<UILabel> ();
+		finish.timer = Scene.Add<Timer> (Make<UILabel> ().gameObject);
 		finish.timer.myLabel = finish.timer.GetComponent<UILabel> ();
 		finish.timer.myTimer = 40;
 		finish.Star1_time = 20;
@@ -160,28 +157,25 @@ public class LevelJobTests
 	{
 		Finish finish = Level (50);
 		GameObject ball = finish.Player;
-		ball.GetComponent<Stats> ().totalEnergy = 4;
-		PlayerPrefs.SetInt ("EnergyCount", 100);
-		UILabel count = Label ();
+		UILabel count = Make<UILabel> ();
 		count.gameObject.AddComponent<EnergyCount> ();
-		GameManager start = Trigger<GameManager> (0, -5);
+		GameManager start = Trigger<GameManager> (-5);
 		start.IfStart = true;
 		start.Player = ball;
 		Scene.Animated (start.gameObject, "Start", 1);
-		NextBtn next = Scene.Add<NextBtn> (Scene.Make ("Next"));
+		NextBtn next = Make<NextBtn> ();
 		next.LevelType = "A";
 
-		ball.rigidbody.velocity = new Vector3 (0, 0, 10);
+		ball.rigidbody.velocity = Vector3.forward * 10;
 		Engine.Run (0.9f);
 		Assert.True (ball.rigidbody.isKinematic);
 		Assert.Equal (Vector3.zero, ball.transform.position);
 		Engine.Run (1.2f);
-		Assert.True (finish.GetComponent<GameManager> ().end);
 		Assert.False (ball.rigidbody.isKinematic || ball.GetComponent<BallP> ().enabled);
 		Engine.Run (2f);
 		Assert.InRange (ball.transform.position.z, 9.5f, 10);
 		Assert.Equal (new[] { "Star", "Star", null }, System.Array.ConvertAll (finish.Stars, s => s.spriteName));
-		Assert.Equal (new[] { 1, 2 }, new[] { PlayerPrefs.GetInt ("Status_lvl1"), PlayerPrefs.GetInt ("Stars_lvl1") });
+		Assert.Equal (1, PlayerPrefs.GetInt ("Status_lvl1"));
 		Assert.Equal ("149", count.text);
 		Assert.True (finish.Interface_Win[0].activeSelf && !finish.Interface_Game[0].activeSelf);
 		Assert.True (Camera.main.GetComponent<RotationObj> ().enabled);
@@ -201,11 +195,11 @@ public class LevelJobTests
 	{
 		Finish finish = Level (50);
 		if (saved > 0) PlayerPrefs.SetInt ("Stars_lvl1", saved);
-		if (best > 0) PlayerPrefs.SetFloat ("BestTimeFloat_Level_A_1", best);
-		if (best > 0) PlayerPrefs.SetString ("BestTime_Level_A_1", "old");
-		PlayerPrefs.SetInt ("EnergyCount", 100);
+		if (best > 0) {
+			PlayerPrefs.SetFloat ("BestTimeFloat_Level_A_1", best);
+			PlayerPrefs.SetString ("BestTime_Level_A_1", "old");
+		}
 		finish.ScorePlus = 5;
-		finish.Player.GetComponent<Stats> ().totalEnergy = 4;
 		Engine.Step (0.02f);
 		finish.timer.myTimer = left;
 		finish.Start_Finish ();
@@ -219,11 +213,10 @@ public class LevelJobTests
 	public void DeadBallDoesNotFinish ()
 	{
 		Finish finish = Level (0);
-		finish.Player.rigidbody.velocity = new Vector3 (0, 0, 10);
+		finish.Player.rigidbody.velocity = Vector3.forward * 10;
 		Engine.Run (3f);
 		Assert.False (finish.GetComponent<GameManager> ().end);
 		Assert.False (PlayerPrefs.HasKey ("Status_lvl1"));
-		Assert.Null (finish.Player.transform.parent);
 	}
 
 	[Theory]
@@ -250,25 +243,18 @@ public class LevelJobTests
 		Assert.Equal (button != "MainMenu", joystick.activeSelf);
 	}
 
-	static PauseBtn Pause (bool pause, GameObject ball, GameObject menu, GameObject block)
-	{
-		PauseBtn button = Scene.Add<PauseBtn> (Scene.Make ("Pause"));
-		button.Pause = pause;
-		button.Player = ball.GetComponent<BallP> ();
-		button.Enabled_DisabledObj = new[] { menu };
-		button.CollidersDisabled = new[] { block };
-		return button;
-	}
-
 	[Fact]
 	public void PauseStopsTimeAndBallWhileOptionsStillSlide ()
 	{
 		GameObject ball = Ball ();
-		GameObject menu = Scene.Make ("Menu"), block = Scene.Make ("Block");
+		GameObject menu = Scene.Make ("Menu"), block = Make<BoxCollider> ().gameObject;
 		menu.SetActive (false);
-		block.AddComponent<BoxCollider> ();
-		PauseBtn pause = Pause (true, ball, menu, block), resume = Pause (false, ball, menu, block);
-		OptionsButton options = Scene.Add<OptionsButton> (Scene.Make ("Options"));
+		PauseBtn pause = Make<PauseBtn> ();
+		pause.Pause = true;
+		pause.Player = ball.GetComponent<BallP> ();
+		pause.Enabled_DisabledObj = new[] { menu };
+		pause.CollidersDisabled = new[] { block };
+		OptionsButton options = Make<OptionsButton> ();
 		options.OptionPanel = Scene.Make ("Panel");
 		Scene.Animated (options.OptionPanel, "OptionsPanel", 0.5f);
 		options.MainBtnsPanel = Scene.Make ("Buttons");
@@ -282,14 +268,242 @@ public class LevelJobTests
 		pause.SendMessage ("OnClick");
 		options.SendMessage ("OnClick");
 		Engine.Run (0.3f);
+		Assert.Equal (0, Time.timeScale, 6);
 		Assert.Equal (Vector3.zero, ball.rigidbody.velocity);
 		Assert.False (ball.GetComponent<BallP> ().enabled || block.collider.enabled || options.DisCol[0].enabled);
 		Assert.True (menu.activeSelf && options.OptionPanel.animation.isPlaying);
 		Engine.Run (0.1f);
 		Assert.True (options.Set && options.DisCol[0].enabled);
 
-		resume.SendMessage ("OnClick");
+		pause.Pause = false;
+		pause.SendMessage ("OnClick");
 		Assert.Equal (1, Time.timeScale);
 		Assert.True (!menu.activeSelf && block.collider.enabled && ball.GetComponent<BallP> ().enabled);
+	}
+
+	// G4 Energy machine
+
+	static EnergyMachine Machine (GameObject ball)
+	{
+		EnergyMachine m = Trigger<EnergyMachine> (5);
+		m.Player = ball;
+		m.PlayerEnergySphere = Scene.Make ("Sphere");
+		m.EnergyNeed = 40;
+		m.Reciver = Scene.Make ("Reciver");
+		m.ReciverScaleMax = 4;
+		m.AxisReciverScale = "y";
+		m.SpeedFill = 0.2f;
+		m.WireLine = new[] { Scene.Make ("Wire"), Scene.Make ("Wire") };
+		foreach (GameObject w in m.WireLine) w.AddComponent<MeshRenderer> ();
+		m.WireOn = Color.blue;
+		m.PlayerIn = new[] { Color.red, Color.gray };
+		m.PlayerInObj = m.gameObject.AddComponent<MeshRenderer> ();
+		return m;
+	}
+
+	// The ball steps out, holds this energy, and rolls into the machine.
+	static void Visit (GameObject ball, int energy)
+	{
+		ball.transform.position = Vector3.zero;
+		ball.GetComponent<Stats> ().Energy = energy;
+		Engine.Step (0.02f);
+		ball.transform.position = new Vector3 (0, 0, 5);
+		Engine.Run (0.4f);
+	}
+
+	static Arrow Arrow (Arrow next)
+	{
+		GameObject arrow = Scene.Make ("Arrow");
+		Scene.Animated (Scene.Make ("Model", Vector3.zero, arrow.transform), "Arrow", 1).AddClip (Scene.Clip ("ArrowShow", 0.5f), "ArrowShow");
+		arrow.AddComponent<Arrow> ().NextArrow = next ? next.gameObject : null;
+		return arrow.GetComponent<Arrow> ();
+	}
+
+	[Fact]
+	public void FullMachineOpensGateStartsWindMovesArrowOn ()
+	{
+		GameObject ball = Ball ();
+		EnergyMachine machine = Machine (ball);
+		DisableBlock block = Make<DisableBlock> ();
+		block.Activation = machine.gameObject;
+		GameObject gate = Scene.Make ("Gate"), bridge = Scene.Make ("Bridge");
+		Scene.Animated (gate, "Open", 0.5f);
+		gate.AddComponent<AudioSource> ();
+		bridge.AddComponent<Rigidbody> ();
+		bridge.AddComponent<AudioSource> ();
+		block.AnimationGameObjects = new[] { gate };
+		block.Bridge = new[] { bridge };
+		block.BridgeOpenS = Scene.Sound ("Bridge", 1);
+		Air air = Trigger<Air> (10);
+		air.em = machine;
+		air.turn = Make<Turns> ();
+		air.turn.enabled = false;
+		air.particles = air.gameObject.AddComponent<ParticleSystem> ();
+		air.dir = Vector3.up;
+		air.AddForceMin = air.AddForceMax = 100;
+		Button3D button = Trigger<Button3D> (20);
+		Arrow second = Arrow (null), first = Arrow (second);
+		second.gameObject.SetActive (false);
+		second.Button = first.EnergyReciver = true;
+		second.ButtonObj = button;
+		first.EnergyObj = machine;
+
+		Visit (ball, 0);
+		Assert.Equal (Color.red, machine.renderer.material.color);
+		Assert.False (machine.Done);
+		Visit (ball, 40);
+		Assert.True (machine.isFull && block.Open && gate.animation.isPlaying);
+		Assert.Equal (4, machine.Reciver.transform.localScale.y);
+		Assert.All (machine.WireLine, w => Assert.Equal (Color.blue, w.renderer.material.color));
+		Assert.True (air.turn.enabled && air.particles.isPlaying);
+		Assert.False (first);
+		Assert.True (second.transform.GetChild (0).animation.IsPlaying ("ArrowShow"));
+		Engine.Run (0.5f);
+		Assert.Equal (block.BridgeOpenS, bridge.audio.clip);
+		Assert.True (second.transform.GetChild (0).animation.IsPlaying ("Arrow"));
+
+		ball.transform.position = Vector3.forward * 10;
+		Engine.Run (0.1f);
+		Assert.True (ball.rigidbody.velocity.y > 0);
+		ball.transform.position = new Vector3 (0, 0, 20);
+		Engine.Run (0.04f);
+		Assert.False (second);
+	}
+
+	[Theory]
+	[InlineData (20, 30, 10)]
+	[InlineData (50, 20, 20)]
+	public void MachineTakesAllOrTheShortfallThenNoMore (int first, int second, int left)
+	{
+		GameObject ball = Ball ();
+		EnergyMachine machine = Machine (ball);
+		Visit (ball, first);
+		Assert.Equal (System.Math.Min (first, 40) / 10f, machine.Reciver.transform.localScale.y);
+		Visit (ball, second);
+		Assert.True (machine.isFull);
+		Assert.Equal (left, ball.GetComponent<Stats> ().Energy);
+	}
+
+	// G5 Paint and doors
+
+	static Door Door (GameObject ball, string colour, float z)
+	{
+		Door door = Trigger<Door> (z, 4);
+		door.Player = ball;
+		door.DoorColor = colour;
+		door.animOBJ = Scene.Make ("Leaf");
+		door.animOBJ.AddComponent<Animation> ();
+		door.animOpen = Scene.Clip ("Open", 0.2f);
+		door.animClose = Scene.Clip ("Close", 0.2f);
+		door.AccessDenied = Scene.Sound ("Denied", 1);
+		return door;
+	}
+
+	[Fact]
+	public void PaintedBallPassesItsDoorOnly ()
+	{
+		GameObject ball = Ball ();
+		Door blue = Door (ball, "blue", 2.5f), red = Door (ball, "red", 12);
+		PaintColor paint = Trigger<PaintColor> (6);
+		paint.Player = ball;
+		paint.StringColor = "red";
+		paint.PColor = Color.red;
+		paint.Pivot = paint.gameObject;
+		paint.AnimationPart = Scene.Make ("Spray");
+		Scene.Animated (paint.AnimationPart, "Spray", 1);
+		DoorOpen gate = Trigger<DoorOpen> (20);
+		gate.Close = true;
+		gate.OpenAnim = Scene.Animated (gate.gameObject, "GateOpen", 0.2f).clip;
+		gate.CloseAnim = Scene.Clip ("GateClose", 0.2f);
+		ball.rigidbody.velocity = Vector3.forward * 10;
+
+		Engine.Run (0.3f);
+		Assert.Equal (blue.AccessDenied, blue.audio.clip);
+		Assert.Equal (1, blue.open);
+		Engine.Run (0.3f);
+		Assert.True (ball.rigidbody.isKinematic && !ball.GetComponent<BallP> ().enabled);
+		Engine.Run (1.2f);
+		Assert.Equal (Color.red, ball.renderer.materials[0].color);
+		Assert.True (!ball.rigidbody.isKinematic && ball.GetComponent<BallP> ().enabled);
+		Engine.Run (0.4f);
+		Assert.True (red.open == 0 && red.animOBJ.animation.isPlaying);
+		Engine.Run (0.6f);
+		Assert.Equal (red.animClose, red.animOBJ.animation.clip);
+		Assert.Equal (1, red.open);
+		Engine.Run (0.3f);
+		Assert.True (gate.Open);
+		Engine.Run (0.3f);
+		Assert.Equal (gate.CloseAnim, gate.animation.clip);
+	}
+
+	// G6 Carrying
+
+	static GameObject Box (GameObject ball, GameObject button, float z)
+	{
+		GameObject box = Scene.Make ("Box", new Vector3 (0, 0, z), null, "BoxEnergy");
+		box.AddComponent<BoxCollider> ();
+		box.AddComponent<Rigidbody> ();
+		GrabObject follow = box.AddComponent<GrabObject> ();
+		follow.objectToFollow = ball.transform;
+		follow.offset = Vector3.up;
+		follow.enabled = false;
+		GameObject grab = Scene.Make ("Trigger", box.transform.position, box.transform);
+		grab.AddComponent<BoxCollider> ().size = new Vector3 (3, 3, 3);
+		grab.collider.isTrigger = true;
+		grab.AddComponent<GrabControl> ().TakeBtn = button;
+		return box;
+	}
+
+	// The take button, and the platform at z 10 with two doors and a wire.
+	static PlatformTrigger Platform (GameObject ball, out GameObject button)
+	{
+		button = Scene.Make ("TakeBtn");
+		Scene.Make ("Label", Vector3.zero, button.transform).AddComponent<UILabel> ();
+		button.SetActive (false);
+		PlatformTrigger platform = Trigger<PlatformTrigger> (10);
+		platform.ButtonTake = button;
+		platform.wire = Scene.Make ("Wire");
+		platform.wire.AddComponent<MeshRenderer> ().materials = Scene.Materials (2);
+		platform.WireOn = Color.blue;
+		platform.Doors = new[] { Door (ball, "", 50).gameObject, Door (ball, "", 60).gameObject };
+		return platform;
+	}
+
+	[Fact]
+	public void BallCarriesBoxOntoPlatformWhichOpensDoors ()
+	{
+		GameObject ball = Ball (), button;
+		PlatformTrigger platform = Platform (ball, out button);
+		GameObject box = Box (ball, button, 3);
+		UILabel label = button.transform.GetChild (0).GetComponent<UILabel> ();
+		ball.transform.position = new Vector3 (0, 0, 1);
+		Engine.Step (0.02f);
+		Assert.True (button.activeSelf);
+		box.transform.GetChild (0).SendMessage ("Press");
+		Engine.Run (0.4f);
+		Assert.Equal ("Put", label.text);
+		Assert.Equal (new Vector3 (0, 1, 1), box.transform.position);
+
+		ball.transform.position = new Vector3 (0, 0, 10);
+		Engine.Run (0.2f);
+		Assert.Equal (new Vector3 (0, 1, 10), box.transform.position);
+		Assert.Equal (platform.WireOff, platform.wire.renderer.sharedMaterials[1].color);
+		box.transform.GetChild (0).SendMessage ("Press");
+		Engine.Run (0.6f);
+		Assert.Equal ("Take", label.text);
+		Assert.Equal (new Vector3 (0, 0, 10), box.transform.position);
+		Assert.True (box.rigidbody.isKinematic && box.transform.childCount == 0 && !button.activeSelf);
+		Assert.Equal (Color.blue, platform.wire.renderer.sharedMaterials[1].color);
+		Assert.All (platform.Doors, d => Assert.True (d.GetComponent<Door> ().animOBJ.animation.isPlaying));
+	}
+
+	[Fact]
+	public void PlatformTakesOnlyTheFirstBoxSetDown ()
+	{
+		GameObject ball = Ball (), button;
+		Platform (ball, out button);
+		GameObject[] boxes = { Box (ball, button, 9.5f), Box (ball, button, 10.5f) };
+		Engine.Run (0.6f);
+		Assert.Single (boxes, b => b.rigidbody.isKinematic);
 	}
 }

@@ -48,6 +48,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray ())
 				if (c.alive && c.ready) c.Advance ();
 			coroutines.RemoveAll (c => !c.alive);
+			Animation.sampledAt = Time.timeExact;
 			Each (all, "LateUpdate");
 			EndFrame ();
 		}
@@ -74,6 +75,7 @@ namespace UnityEngine
 			pendingLevel = null;
 			Application.loadedLevel = 0;
 			Time.Reset ();
+			Animation.sampledAt = 0;
 			Input.Reset (true);
 		}
 

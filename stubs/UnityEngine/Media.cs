@@ -90,10 +90,13 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Plays a state for its length divided by its speed, in scaled time.
+	/// Plays a state for its length divided by its speed, in scaled time. Like Unity's animation
+	/// update, which runs after the coroutines, isPlaying is sampled once a frame: Update and
+	/// coroutines see the state of the frame before.
 	/// </summary>
 	public class Animation : Behaviour
 	{
+		internal static double sampledAt;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState> ();
 		AnimationState playing;
 		string playingName;
@@ -138,7 +141,7 @@ namespace UnityEngine
 			get {
 				if (playing == null || playing.speed == 0) return false;
 				float left = playing.speed > 0 ? playing.length - playing.time : playing.time;
-				return Time.timeExact - playedAt < left / Math.Abs (playing.speed) - 1e-6;
+				return sampledAt - playedAt < left / Math.Abs (playing.speed) - 1e-6;
 			}
 		}
 

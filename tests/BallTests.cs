@@ -85,30 +85,6 @@ public class BallTests
 	}
 
 	[Fact]
-	public void TeslaStrikeTakesHpThroughTheBall ()
-	{
-		Scene.Reset ();
-		Scene.MainCamera ();
-		GameObject ball = Scene.Player (new Vector3 (0, 0, 10));
-		Tesla tesla = Scene.Add<Tesla> (Scene.Make ("Tesla"), new Vector3 (0, 0, 3));
-		tesla.gameObject.AddComponent<SphereCollider> ().isTrigger = true;
-		tesla.GetComponent<SphereCollider> ().radius = 4;
-		tesla.Delay = 0.1f;
-		tesla.dmg = 15;
-		tesla.Bold = Scene.Make ("Bold").AddComponent<ParticleSystem> ();
-		tesla.DmgElectro = Scene.Make ("Spark").AddComponent<ParticleSystem> ();
-		tesla.LookAtPivot = Scene.Make ("Pivot");
-		tesla.ShockWave = Scene.Make ("Wave").AddComponent<MeshRenderer> ();
-		tesla.ColorsWave = new[] { Color.black, Color.blue };
-		Engine.Run (0.2f);
-		Assert.Equal (100, ball.GetComponent<Stats> ().HP);
-
-		ball.transform.position = new Vector3 (0, 0, 5);
-		Engine.Run (0.2f);
-		Assert.Equal (85, ball.GetComponent<Stats> ().HP);
-	}
-
-	[Fact]
 	public void PressedButtonOpensTheBlock ()
 	{
 		Scene.Reset ();

@@ -162,7 +162,7 @@ namespace UnityEngine
 		public float length;
 	}
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Logarithmic }
 
 	public static class AudioListener
 	{

@@ -3,42 +3,40 @@ using Xunit;
 
 public class EffectTests
 {
-	static T Add<T> (string name) where T : Component, new() { return Scene.Make (name).AddComponent<T> (); }
-
 	[Fact]
 	public void EachEffectDoesItsVisibleThing ()
 	{
 		Scene.Reset ();
-		RotationObj spin = Add<RotationObj> ("Spin");
+		RotationObj spin = Scene.Make<RotationObj> ("Spin");
 		spin.Dirrection = new Vector3 (0, 90, 0);
 		spin.speed = 1;
-		Turns turn = Add<Turns> ("Turn");
+		Turns turn = Scene.Make<Turns> ("Turn");
 		turn.speed = 1;
 		turn.random = true;
 		turn.range = 90;
-		TransformLoop loop = Add<TransformLoop> ("Loop");
+		TransformLoop loop = Scene.Make<TransformLoop> ("Loop");
 		loop.Rotation = new Vector3 (0, 1, 0);
 		loop.Scale = new Vector3 (2, 2, 2);
-		MeshRenderer tint = Add<MeshRenderer> ("Tint");
+		MeshRenderer tint = Scene.Make<MeshRenderer> ("Tint");
 		tint.materials = Scene.Materials (2);
 		tint.gameObject.AddComponent<ColorChangeRandom> ().n = 1;
-		animSprite sheet = Add<MeshRenderer> ("Sheet").gameObject.AddComponent<animSprite> ();
+		animSprite sheet = Scene.Make<MeshRenderer> ("Sheet").gameObject.AddComponent<animSprite> ();
 		sheet.uvAnimationTileX = 4;
 		sheet.framesPerSecond = 10;
 		sheet.destroy = true;
-		MeshFilter mesh = Add<MeshFilter> ("Mesh");
+		MeshFilter mesh = Scene.Make<MeshFilter> ("Mesh");
 		mesh.mesh = new Mesh { vertices = new Vector3[3] };
 		mesh.gameObject.AddComponent<VertixColorPlay> ();
-		AnimationPlayDelay hammer = Add<AnimationPlayDelay> ("Hammer");
+		AnimationPlayDelay hammer = Scene.Make<AnimationPlayDelay> ("Hammer");
 		Scene.Animated (hammer.gameObject, "Hit", 0.3f);
 		hammer.gameObject.AddComponent<AudioSource> ();
 		hammer.Start_Delay = hammer.Hit_Delay = 0.2f;
 		hammer.HitSound = Scene.Sound ("Bang", 0.1f);
-		DelteRandom random = Add<DelteRandom> ("Random");
-		Destroy timed = Add<Destroy> ("Timed");
+		DelteRandom random = Scene.Make<DelteRandom> ("Random");
+		Destroy timed = Scene.Make<Destroy> ("Timed");
 		timed.on = true;
 		timed.delay = 0.5f;
-		RrandomChoose choose = Add<RrandomChoose> ("Choose");
+		RrandomChoose choose = Scene.Make<RrandomChoose> ("Choose");
 		choose.Objects = new[] { Scene.Make ("A"), Scene.Make ("B"), Scene.Make ("C") };
 		foreach (GameObject o in choose.Objects) o.AddComponent<BoxCollider> ();
 

@@ -37,11 +37,6 @@ public class HazardTests
 
 	static string Overlay () { return GameObject.FindGameObjectWithTag ("Hit").GetComponent<HitDark> ().panel.spriteName; }
 
-	static void Set (object o, string field, object value)
-	{
-		System.Reflection.FieldInfo f = o.GetType ().GetField (field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-		f.SetValue (o, f.FieldType.IsEnum ? System.Enum.ToObject (f.FieldType, value) : value);
-	}
 
 	[Fact]
 	public void MachineBombsChaseExplodeAndRefill ()
@@ -114,9 +109,9 @@ public class HazardTests
 		roller.AddComponent<Rigidbody> ();
 		roller.AddComponent<AudioSource> ();
 		EnemyRoll roll = roller.AddComponent<EnemyRoll> ();
-		Set (roll, "objectOfAttraction", ball.transform);
-		Set (roll, "attractionType", type);
-		Set (roll, "attractionStrength", 10f);
+		Scene.Set (roll, "objectOfAttraction", ball.transform);
+		Scene.Set (roll, "attractionType", type);
+		Scene.Set (roll, "attractionStrength", 10f);
 		Engine.Step (0.1f);
 		Assert.Equal (force * 0.1f, roller.rigidbody.velocity.z, 4);
 	}

@@ -20,7 +20,6 @@ public class LevelJobTests
 		return go.AddComponent<T> ();
 	}
 
-	static T Make<T> () where T : Component, new() { return Scene.Make (typeof (T).Name).AddComponent<T> (); }
 
 	// G2 Player state
 
@@ -41,14 +40,14 @@ public class LevelJobTests
 		Stats stats = ball.GetComponent<Stats> ();
 		ball.AddComponent<Respawn> ();
 		SendMessage[] pickups = { Pickup ("AddCoins", 1, 3), Pickup ("AddCoins", 1, 3), Pickup ("AddCoins", 1, 5), Pickup ("HPAdd", 20, 7), Pickup ("EnergyAdd", 50, 9) };
-		Life_Energy bars = Make<Life_Energy> ();
+		Life_Energy bars = Scene.Make<Life_Energy> ();
 		bars.Player = stats;
 		bars.MaxLife = 100;
 		bars.Speed = 1;
 		bars.maxXLife = bars.maxXEnergy = 200;
 		bars.LifeBar = Scene.Make ("Life");
 		bars.EnergyBar = Scene.Make ("Energy");
-		Timer timer = Scene.Add<Timer> (Make<UILabel> ().gameObject);
+		Timer timer = Scene.Add<Timer> (Scene.Make<UILabel> ().gameObject);
 		timer.myLabel = timer.GetComponent<UILabel> ();
 		FollowPlayer magnet = Scene.Add<FollowPlayer> (Scene.Make ("Magnet"), new Vector3 (3, 0, 11));
 		magnet.Player = ball.transform;
@@ -89,7 +88,7 @@ public class LevelJobTests
 	public void DeadBallLosesOnce ()
 	{
 		GameObject ball = Ball (1);
-		GoogleAnalytics log = Make<GoogleAnalytics> ();
+		GoogleAnalytics log = Scene.Make<GoogleAnalytics> ();
 		Stats stats = ball.GetComponent<Stats> ();
 		Engine.Run (0.1f);
 		Assert.Equal (new[] { "Level 0 Lose/End" }, log.screens);
@@ -138,10 +137,10 @@ public class LevelJobTests
 		pad.A_time = 5;
 		Finish finish = pad.gameObject.AddComponent<Finish> ();
 		finish.Player = ball;
-		finish.Stars = new[] { Make<UISprite> (), Make<UISprite> (), Make<UISprite> () };
-		finish.EnergyLabel = finish.time = Make<UILabel> ();
-		finish.Btime = Make<UILabel> ();
-		finish.timer = Scene.Add<Timer> (Make<UILabel> ().gameObject);
+		finish.Stars = new[] { Scene.Make<UISprite> (), Scene.Make<UISprite> (), Scene.Make<UISprite> () };
+		finish.EnergyLabel = finish.time = Scene.Make<UILabel> ();
+		finish.Btime = Scene.Make<UILabel> ();
+		finish.timer = Scene.Add<Timer> (Scene.Make<UILabel> ().gameObject);
 		finish.timer.myLabel = finish.timer.GetComponent<UILabel> ();
 		finish.timer.myTimer = 40;
 		finish.Star1_time = 20;
@@ -157,13 +156,13 @@ public class LevelJobTests
 	{
 		Finish finish = Level (50);
 		GameObject ball = finish.Player;
-		UILabel count = Make<UILabel> ();
+		UILabel count = Scene.Make<UILabel> ();
 		count.gameObject.AddComponent<EnergyCount> ();
 		GameManager start = Trigger<GameManager> (-5);
 		start.IfStart = true;
 		start.Player = ball;
 		Scene.Animated (start.gameObject, "Start", 1);
-		NextBtn next = Make<NextBtn> ();
+		NextBtn next = Scene.Make<NextBtn> ();
 		next.LevelType = "A";
 
 		ball.rigidbody.velocity = Vector3.forward * 10;
@@ -247,14 +246,14 @@ public class LevelJobTests
 	public void PauseStopsTimeAndBallWhileOptionsStillSlide ()
 	{
 		GameObject ball = Ball ();
-		GameObject menu = Scene.Make ("Menu"), block = Make<BoxCollider> ().gameObject;
+		GameObject menu = Scene.Make ("Menu"), block = Scene.Make<BoxCollider> ().gameObject;
 		menu.SetActive (false);
-		PauseBtn pause = Make<PauseBtn> ();
+		PauseBtn pause = Scene.Make<PauseBtn> ();
 		pause.Pause = true;
 		pause.Player = ball.GetComponent<BallP> ();
 		pause.Enabled_DisabledObj = new[] { menu };
 		pause.CollidersDisabled = new[] { block };
-		OptionsButton options = Make<OptionsButton> ();
+		OptionsButton options = Scene.Make<OptionsButton> ();
 		options.OptionPanel = Scene.Make ("Panel");
 		Scene.Animated (options.OptionPanel, "OptionsPanel", 0.5f);
 		options.MainBtnsPanel = Scene.Make ("Buttons");
@@ -324,7 +323,7 @@ public class LevelJobTests
 	{
 		GameObject ball = Ball ();
 		EnergyMachine machine = Machine (ball);
-		DisableBlock block = Make<DisableBlock> ();
+		DisableBlock block = Scene.Make<DisableBlock> ();
 		block.Activation = machine.gameObject;
 		GameObject gate = Scene.Make ("Gate"), bridge = Scene.Make ("Bridge");
 		Scene.Animated (gate, "Open", 0.5f);
@@ -336,7 +335,7 @@ public class LevelJobTests
 		block.BridgeOpenS = Scene.Sound ("Bridge", 1);
 		Air air = Trigger<Air> (10);
 		air.em = machine;
-		air.turn = Make<Turns> ();
+		air.turn = Scene.Make<Turns> ();
 		air.turn.enabled = false;
 		air.particles = air.gameObject.AddComponent<ParticleSystem> ();
 		air.dir = Vector3.up;

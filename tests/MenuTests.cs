@@ -14,9 +14,7 @@ static class Ui
 		return go;
 	}
 
-	public static T Add<T> () where T : Component, new() { return Scene.Make (typeof (T).Name).AddComponent<T> (); }
-
-	public static UISprite Sprite () { return Add<UISprite> (); }
+	public static UISprite Sprite () { return Scene.Make<UISprite> (); }
 
 	public static T Sprite<T> () where T : Component, new() { return Sprite ().gameObject.AddComponent<T> (); }
 
@@ -25,8 +23,6 @@ static class Ui
 	public static int Pref (string key) { return PlayerPrefs.GetInt (key); }
 
 	public static Color Tint (Component c) { return c.GetComponent<UISprite> ().color; }
-
-	public static void Set (object o, string field, object v) { o.GetType ().GetField (field).SetValue (o, v); }
 
 	public static void Near (Transform want, Transform got, float d = 0.2f) { Assert.True (Vector3.Distance (want.position, got.position) < d, got.name); }
 
@@ -61,7 +57,7 @@ public class MainMenuTests
 	{
 		Scene.Reset ();
 		ui = Scene.MainCamera ().gameObject.AddComponent<UICamera> ();
-		m = Add<MainMenu> ();
+		m = Scene.Make<MainMenu> ();
 		m.gameObject.AddComponent<AudioSource> ();
 		m.gameObject.AddComponent<Click> ();
 		m.TimeToMove = 0.5f;
@@ -80,8 +76,8 @@ public class MainMenuTests
 		foreach (string f in new[] { "OptionsPanel", "PanelLevelMap", "PanelStuff" }) Slide (f, 0, -30, 0, 0);
 		Button (Slide ("StuffBtn", 30, 8, 6, 8), "Stuff");
 		Button (Slide ("BackBtn", -30, 2, -6, 2), "Back");
-		m.StuffBtnLabel = m.BackBtnLabel = Add<UILabel> ().gameObject;
-		LevelScroll scroll = Add<LevelScroll> ();
+		m.StuffBtnLabel = m.BackBtnLabel = Scene.Make<UILabel> ().gameObject;
+		LevelScroll scroll = Scene.Make<LevelScroll> ();
 		scroll.enabled = false;
 		m.LevelMapDrag = scroll.gameObject;
 		m.LevelsBtns = new[] { Level (1, 0, scroll), Level (2, 2, scroll) };
@@ -89,18 +85,18 @@ public class MainMenuTests
 
 	GameObject Slide (string f, float ax, float ay, float bx, float by)
 	{
-		Set (m, f + "A", Scene.Make ("A", new Vector3 (ax, ay, 0)));
-		Set (m, f + "B", Scene.Make ("B", new Vector3 (bx, by, 0)));
-		Set (m, f, Scene.Make (f, new Vector3 (ax, ay, 0)));
+		Scene.Set (m, f + "A", Scene.Make ("A", new Vector3 (ax, ay, 0)));
+		Scene.Set (m, f + "B", Scene.Make ("B", new Vector3 (bx, by, 0)));
+		Scene.Set (m, f, Scene.Make (f, new Vector3 (ax, ay, 0)));
 		return Field (f);
 	}
 
 	void Button (GameObject b, string f)
 	{
-		Set (m, f + "Btn", b);
+		Scene.Set (m, f + "Btn", b);
 		b.tag = "Button";
 		b.AddComponent<BoxCollider> ();
-		Set (b.AddComponent<SendMessgeToButton> (), f, true);
+		Scene.Set (b.AddComponent<SendMessgeToButton> (), f, true);
 		b.GetComponent<SendMessgeToButton> ().Interact = m.gameObject;
 	}
 
@@ -165,7 +161,7 @@ public class LevelMapTests
 	public LevelMapTests ()
 	{
 		Scene.Reset ("MainMenu", "Level_A_1", "Bonus");
-		scroll = Add<LevelScroll> ();
+		scroll = Scene.Make<LevelScroll> ();
 	}
 
 	static Color Face (LevelBtn b) { return b.ColorObject.renderer.materials[1].color; }

@@ -16,25 +16,25 @@ public class ControlSchemeTests
 		Scene.Reset ();
 		Scene.MainCamera ();
 		ball = Scene.Player ().GetComponent<BallP> ();
-		ball.joystick = Add<UIJoystick> ();
+		ball.joystick = Scene.Make<UIJoystick> ();
 		acs = Sprite<AcselerometrBtn> ();
 		joy = Sprite<JoystickBtn> ();
 		touch = Sprite<TouchBtn> ();
 		sel = Scene.Make ("Selector").transform;
 		joy.toogle = new[] { Sprite (), Sprite () };
 		joy.onColor = joy.offColor = new[] { On, On };
-		joy.labelStatic = Add<UILabel> ();
+		joy.labelStatic = Scene.Make<UILabel> ();
 		joy.labelStatic.gameObject.AddComponent<BoxCollider> ();
 		acs.touchBtn = joy.touchBtn = touch;
 		acs.JoyBtn = touch.JoyBtn = joy;
 		joy.AcsBtn = touch.AcsBtn = acs;
 		int i = 0;
 		foreach (MonoBehaviour b in new MonoBehaviour[] { acs, joy, touch }) {
-			Set (b, "Selector", sel);
-			Set (b, "Selector1", Scene.Make ("Spot", new Vector3 (0, i++, 0)).transform);
-			Set (b, "BtnStatus", new[] { On, Off });
-			Set (b, "Speed", 10f);
-			Set (b, "PlayerControls", ball);
+			Scene.Set (b, "Selector", sel);
+			Scene.Set (b, "Selector1", Scene.Make ("Spot", new Vector3 (0, i++, 0)).transform);
+			Scene.Set (b, "BtnStatus", new[] { On, Off });
+			Scene.Set (b, "Speed", 10f);
+			Scene.Set (b, "PlayerControls", ball);
 		}
 	}
 
@@ -115,7 +115,7 @@ public class QualityTests
 		for (int i = 0; i < 3; i++) b[i].OtherBtns = new[] { b[(i + 1) % 3].GetComponent<UISprite> (), b[(i + 2) % 3].GetComponent<UISprite> () };
 		DisabledByOption rock = Rend ("Rock", 1).AddComponent<DisabledByOption> ();
 		rock.Render = rock.Low = true;
-		DisabledByOption smoke = Add<DisabledByOption> ();
+		DisabledByOption smoke = Scene.Make<DisabledByOption> ();
 		ParticleSystem fx = smoke.gameObject.AddComponent<ParticleSystem> ();
 		fx.emissionRate = 30;
 		smoke.FX = smoke.FX_Min = smoke.Low = true;
@@ -178,7 +178,7 @@ public class SoundTests
 		PlayerPrefs.SetInt ("Option_vibration", 1);
 		PlayerPrefs.SetFloat ("Volume", 0.3f);
 		SoundBtn sfx = Toggle ("SFX"), buzz = Toggle ("vibration");
-		UIScrollBar bar = Add<UIScrollBar> ();
+		UIScrollBar bar = Scene.Make<UIScrollBar> ();
 		bar.gameObject.AddComponent<Volume> ();
 		Run ();
 		Assert.True (buzz.status && !sfx.status && bar.scrollValue == 0.3f);

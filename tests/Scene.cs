@@ -27,6 +27,20 @@ static class Scene
 		return go;
 	}
 
+	/// <summary>
+	/// A new object holding the component, named after it unless a name is given.
+	/// </summary>
+	public static T Make<T> (string name = null) where T : Component, new() { return Make (name ?? typeof (T).Name).AddComponent<T> (); }
+
+	/// <summary>
+	/// Sets a script's field by name, public or private, as the inspector would.
+	/// </summary>
+	public static void Set (object o, string field, object value)
+	{
+		System.Reflection.FieldInfo f = o.GetType ().GetField (field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		f.SetValue (o, f.FieldType.IsEnum ? System.Enum.ToObject (f.FieldType, value) : value);
+	}
+
 	public static T Add<T> (GameObject go, Vector3 position = default (Vector3), string tag = null) where T : Component, new()
 	{
 		go.transform.position = position;

@@ -34,7 +34,7 @@ public class CustomisationTests
 		}
 		dye[0].OtherBtns = new[] { dye[1].gameObject };
 		dye[1].OtherBtns = dye[2].OtherBtns = new[] { dye[0].gameObject };
-		UILabel energy = Add<UILabel> ();
+		UILabel energy = Scene.Make<UILabel> ();
 		energy.gameObject.AddComponent<EnergyCount> ();
 		Run ();
 		Assert.Equal ("60", energy.text);
@@ -76,7 +76,7 @@ public class OtherMenuTests
 	public void CameraButtonCycles0To1To2To0AndSavesBothKeys ()
 	{
 		Camera cam = Scene.MainCamera ();
-		CameraUpDownBtn b = Add<CameraUpDownBtn> ();
+		CameraUpDownBtn b = Scene.Make<CameraUpDownBtn> ();
 		b.positions = new[] { -10, -15, -20 };
 		b.speed = 10;
 		Run ();
@@ -91,14 +91,14 @@ public class OtherMenuTests
 	[Fact]
 	public void AdmobEnabShowsOrHidesBannerStartGameLoads ()
 	{
-		Add<AdmobEnab> ().on = true;
+		Scene.Make<AdmobEnab> ().on = true;
 		Run ();
 		AdmobMIRETRA ad = Scene.Make ("Ad", Vector3.zero, null, "Adv").AddComponent<AdmobMIRETRA> ();
-		Add<AdmobEnab> ().on = true;
+		Scene.Make<AdmobEnab> ().on = true;
 		Run ();
 		Assert.True (ad.shown);
-		Add<AdmobEnab> ();
-		Add<StartGame> ().level = "MainMenu";
+		Scene.Make<AdmobEnab> ();
+		Scene.Make<StartGame> ().level = "MainMenu";
 		Run ();
 		Assert.False (ad.shown);
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
@@ -110,7 +110,7 @@ public class OtherMenuTests
 		GameObject panel = Scene.Make ("Panels");
 		Scene.Animated (panel, "weaponPanels", 0.5f);
 		WeaponBtn b = Scene.Make ("Weapon", Vector3.zero, panel.transform).AddComponent<WeaponBtn> ();
-		b.text = Add<TypewriterEffect> ();
+		b.text = Scene.Make<TypewriterEffect> ();
 		b.text.mNextChar = 12;
 		Click (b);
 		Run (1);
@@ -124,7 +124,7 @@ public class OtherMenuTests
 	public void ViewportFitsTheCornersTiledSpriteIsTiled ()
 	{
 		Scene.MainCamera ().fieldOfView = 90;
-		UIViewport v = Add<Camera> ().gameObject.AddComponent<UIViewport> ();
+		UIViewport v = Scene.Make<Camera> ().gameObject.AddComponent<UIViewport> ();
 		v.topLeft = Scene.Make ("TL", new Vector3 (-40f / 9, 7.5f, 0)).transform;
 		v.bottomRight = Scene.Make ("BR", new Vector3 (80f / 9, 0, 0)).transform;
 		v.fullSize = 4;
@@ -132,6 +132,6 @@ public class OtherMenuTests
 		Rect r = v.camera.rect;
 		float[] got = { r.x, r.y, r.width, r.height, v.camera.orthographicSize }, want = { 0.375f, 0.25f, 0.375f, 0.375f, 1.5f };
 		for (int i = 0; i < 5; i++) Assert.Equal (want[i], got[i], 4);
-		Assert.Equal (UISprite.Type.Tiled, Add<UITiledSprite> ().type);
+		Assert.Equal (UISprite.Type.Tiled, Scene.Make<UITiledSprite> ().type);
 	}
 }

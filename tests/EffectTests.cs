@@ -25,8 +25,10 @@ public class EffectTests
 		sheet.framesPerSecond = 10;
 		sheet.destroy = true;
 		MeshFilter mesh = Scene.Make<MeshFilter> ("Mesh");
-		mesh.mesh = new Mesh { vertices = new Vector3[3] };
+		MeshFilter red = Scene.Make<MeshFilter> ("Red");
+		mesh.sharedMesh = red.sharedMesh = new Mesh { vertices = new Vector3[3] };
 		mesh.gameObject.AddComponent<VertixColorPlay> ();
+		red.gameObject.AddComponent<VertixColorPlay> ().newColor = Color.red;
 		AnimationPlayDelay hammer = Scene.Make<AnimationPlayDelay> ("Hammer");
 		Scene.Animated (hammer.gameObject, "Hit", 0.3f);
 		hammer.gameObject.AddComponent<AudioSource> ();
@@ -49,6 +51,7 @@ public class EffectTests
 		Assert.NotEqual (Color.white, tint.materials[1].color);
 		Assert.Equal (new Vector2 (0.25f, 0), sheet.renderer.material.GetTextureOffset ("_MainTex"));
 		Assert.Equal (new[] { Color.gray, Color.gray, Color.gray }, mesh.mesh.colors);
+		Assert.Equal (new[] { Color.red, Color.red, Color.red }, red.sharedMesh.colors);
 		Assert.True (hammer.animation.isPlaying && hammer.audio.isPlaying);
 		Assert.Single (choose.Objects, o => o.collider.enabled);
 

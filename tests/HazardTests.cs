@@ -68,6 +68,13 @@ public class HazardTests
 		Engine.Run (1);
 		Assert.Equal (2, machine.CurrentAI.Count);
 		Assert.Equal (4, machine.EnemysCount);
+
+		// Each bomb of a machine lights its own material.
+		Transform near = machine.CurrentAI[0].transform;
+		near.position = new Vector3 (0, near.position.y, 17);
+		Engine.Step (0.02f);
+		Assert.Equal (Color.red, near.renderer.materials[1].color);
+		Assert.Equal (Color.white, machine.CurrentAI[1].renderer.materials[1].color);
 	}
 
 	[Theory]

@@ -14,6 +14,17 @@ namespace UnityEngine
 
 		public Texture mainTexture;
 
+		public Material () {}
+
+		public Material (Material source)
+		{
+			colors = new Dictionary<string, Color> (source.colors);
+			scales = new Dictionary<string, Vector2> (source.scales);
+			offsets = new Dictionary<string, Vector2> (source.offsets);
+			mainTexture = source.mainTexture;
+			name = source.name;
+		}
+
 		public Color color { get { return GetColor ("_Color"); } set { SetColor ("_Color", value); } }
 
 		public void SetColor (string propertyName, Color color) { colors[propertyName] = color; }
@@ -42,6 +53,9 @@ namespace UnityEngine
 		public Material material { get { return mMaterials[0]; } set { mMaterials[0] = value; } }
 		public Material[] materials { get { return mMaterials; } set { mMaterials = value; } }
 		public Material[] sharedMaterials { get { return mMaterials; } set { mMaterials = value; } }
+
+		// An instantiated renderer has materials of its own.
+		internal override void OnCloned () { mMaterials = Array.ConvertAll (mMaterials, m => (object)m == null ? null : new Material (m)); }
 	}
 
 	public class MeshRenderer : Renderer {}
@@ -68,8 +82,18 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
+		Mesh ownMesh;
 
-		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
+		// The first read of mesh gives the filter its own copy of a shared mesh.
+		public Mesh mesh
+		{
+			get {
+				if ((object)sharedMesh != null && sharedMesh != ownMesh)
+					sharedMesh = ownMesh = new Mesh { vertices = (Vector3[])sharedMesh.vertices.Clone (), colors = (Color[])sharedMesh.colors.Clone () };
+				return sharedMesh;
+			}
+			set { sharedMesh = ownMesh = value; }
+		}
 	}
 
 	/// <summary>

@@ -22,7 +22,6 @@ namespace UnityEngine
 			scales = new Dictionary<string, Vector2> (source.scales);
 			offsets = new Dictionary<string, Vector2> (source.offsets);
 			mainTexture = source.mainTexture;
-			name = source.name;
 		}
 
 		public Color color { get { return GetColor ("_Color"); } set { SetColor ("_Color", value); } }
@@ -55,7 +54,7 @@ namespace UnityEngine
 		public Material[] sharedMaterials { get { return mMaterials; } set { mMaterials = value; } }
 
 		// An instantiated renderer has materials of its own.
-		internal override void OnCloned () { mMaterials = Array.ConvertAll (mMaterials, m => (object)m == null ? null : new Material (m)); }
+		internal override void OnCloned () { mMaterials = Array.ConvertAll (mMaterials, m => new Material (m)); }
 	}
 
 	public class MeshRenderer : Renderer {}
@@ -92,7 +91,6 @@ namespace UnityEngine
 					sharedMesh = ownMesh = new Mesh { vertices = (Vector3[])sharedMesh.vertices.Clone (), colors = (Color[])sharedMesh.colors.Clone () };
 				return sharedMesh;
 			}
-			set { sharedMesh = ownMesh = value; }
 		}
 	}
 

@@ -120,10 +120,11 @@ namespace UnityEngine
 			return c;
 		}
 
+		// A null name stops them all.
 		internal static void StopCoroutine (MonoBehaviour owner, string methodName)
 		{
 			foreach (Coroutine c in coroutines)
-				if (c.owner == owner && c.methodName == methodName) c.done = true;
+				if (c.owner == owner && (methodName == null || c.methodName == methodName)) c.done = true;
 		}
 
 		internal static void ScheduleDestroy (Object obj, float delay)

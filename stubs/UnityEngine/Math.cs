@@ -269,6 +269,7 @@ namespace UnityEngine
 
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp (t, 0, 1); }
+		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 	}

@@ -216,6 +216,8 @@ namespace UnityEngine
 
 		public void StopCoroutine (string methodName) { Engine.StopCoroutine (this, methodName); }
 
+		public void StopAllCoroutines () { Engine.StopCoroutine (this, null); }
+
 		public void Invoke (string methodName, float time) { Engine.StartCoroutine (this, InvokeAfter (methodName, time), null); }
 
 		IEnumerator InvokeAfter (string methodName, float time)

@@ -138,7 +138,7 @@ public class Bomb : MonoBehaviour {
 						if(Player.GetComponent<Stats>().HP > Damage && temp_col == "Player"){
 							GameObject.FindGameObjectWithTag("Hit").GetComponent<HitDark>().Hit_Overlay("Bomb", 0.5f, Color.red, 0.5f, 0.5f);
 							Player.GetComponent<Stats>().HP -= Damage;}
-						if(Player.GetComponent<Stats>().HP <= Damage && temp_col == "Player"){
+						else if(Player.GetComponent<Stats>().HP <= Damage && temp_col == "Player"){
 							Player.GetComponent<Stats>().HP = 0;}}
 
 				// The effect spawns 1.1 units below the bomb's centre.
@@ -193,6 +193,7 @@ public class Bomb : MonoBehaviour {
 
         yield return new WaitForSeconds(1);
         AutoExp = true;
+        Active = true;
     }
 
 	public void MagnBack(){

@@ -20,6 +20,7 @@ public class Door : MonoBehaviour {
 	public GameObject Player;
 
 	public bool Forever;
+	bool left;
 
 	public string DoorColor;
 	void OnTriggerEnter (Collider other) {
@@ -33,6 +34,7 @@ public class Door : MonoBehaviour {
 		}
 		if(DoorColor == Player.GetComponent<Stats>().ColorString){
 		if(other.tag == "Player"){
+			left = false;
 			if (open == 1){
 	   			open = 0;
 			   	StartCoroutine(Open ()); }
@@ -43,6 +45,7 @@ public class Door : MonoBehaviour {
 	void OnTriggerExit (Collider other) {
 		if(DoorColor == Player.GetComponent<Stats>().ColorString){
 		if (other.tag == "Player"){
+			left = true;
 			if(close == 1){
 				close = 0;
 				if(!Forever){
@@ -60,6 +63,8 @@ public class Door : MonoBehaviour {
 		// The door may only close once the opening animation has finished.
 		yield return new WaitForSeconds (animOBJ.animation.clip.length);
 		close = 1;
+		// A player who left while it opened closes it now.
+		if(left){ OnTriggerExit(Player.collider); }
 	}
 
 	IEnumerator Close () {

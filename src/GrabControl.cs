@@ -33,9 +33,10 @@ private bool pressBtn;
 	
 	void Update()
 		{
-		// pressBtn or E starts a grab only when the player is inside the trigger and nothing is
-		// held.
-		if(Input.GetKeyDown(KeyCode.E)||pressBtn == true)
+		// E works as the button: pressBtn starts a grab only when the player is inside the trigger
+		// and nothing is held.
+		if(Input.GetKeyDown(KeyCode.E)){ Press(); }
+		if(pressBtn == true)
 		{
 		  if(taken ==false && entered == true)
 		     {
@@ -45,7 +46,7 @@ private bool pressBtn;
 		}
 		// With pressBtn false this branch runs every frame, so a held object is released as soon
 		// as pressBtn is not set.
-		if(Input.GetKeyDown(KeyCode.E)||pressBtn == false)
+		if(pressBtn == false)
 		{
 		  if(taken == true)
 		    {

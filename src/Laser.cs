@@ -30,7 +30,8 @@ public class Laser : MonoBehaviour {
 	void Start () {
 		// These volumes are set in code and replace whatever the inspector holds.
 		audio.volume = 0.2f;
-		pointer.audio.volume = 0.6f;
+		if(pointer != null)
+			pointer.audio.volume = 0.6f;
 		DamageColor = new Color (1, 0, 0, 0.5f);
 		lRender = gameObject.GetComponent<LineRenderer>();
 		tempColor = EnergySphere.renderer.material.color;
@@ -82,7 +83,8 @@ public class Laser : MonoBehaviour {
 				lRender.material.SetTextureScale("_NoiseTex",new Vector2(0.1f*hit.distance*noiseSize,noiseSize));
 				if(hit.collider.gameObject.tag == "Player"){
 					if(!soundLaserHit){
-						pointer.audio.Play();
+						if(pointer != null)
+							pointer.audio.Play();
 						soundLaserHit = true;
 					}
 					// Damage is per second: damageSpeed 10 over a 0.02 s frame removes 0.2 HP.
@@ -110,7 +112,8 @@ public class Laser : MonoBehaviour {
 				// second.
 				if(hit.collider.gameObject.name == "Quad" && !isAtacked){
 					if(soundLaserHit){
-						pointer.audio.Stop();
+						if(pointer != null)
+							pointer.audio.Stop();
 						soundLaserHit = false;
 					}
 					if(this.RotationObj)
@@ -119,7 +122,7 @@ public class Laser : MonoBehaviour {
 						gameObject.transform.Rotate(Vector3.up * Time.deltaTime*speed,Space.Self);
 				}
 			}
-			if(pointer != null && pointer.activeSelf){
+			if(pointer != null && pointer.activeSelf && hit.collider != null){
 				// Pulls the pointer 1% of the way back toward the turret, so it sits just off the
 				// hit surface.
 				Vector3 endPosition = hit.point + (transform.position - hit.point)*0.01f;

@@ -111,6 +111,7 @@ public class Music : MonoBehaviour {
 			if(!audio.isPlaying){
 				audio.Play();
 			}
+				StopCoroutine("NextTrack");
 				runing = false;
 				Repeat();
 			

@@ -6,7 +6,8 @@ public class RestartBtn : MonoBehaviour {
 	void Start () {}
 
 	IEnumerator OnClick (){
-		yield return new WaitForSeconds (Delay);
+		// Scaled by timeScale so the delay stays in real seconds while paused.
+		yield return new WaitForSeconds (Delay*Time.timeScale);
 		// timeScale carries over scene loads, so it is reset before reloading.
 		Time.timeScale = 1;
 		Application.LoadLevel(Application.loadedLevel);

@@ -13,7 +13,7 @@ public TypewriterEffect text;
 			yield return new WaitForSeconds (transform.parent.gameObject.animation.clip.length);
 			open = true;
 		}
-		if(open && !transform.parent.animation.isPlaying){
+		else if(open && !transform.parent.animation.isPlaying){
 			// Reverse play from the clip end closes the panels.
 			transform.parent.animation["weaponPanels"].speed = -1;
 			transform.parent.animation["weaponPanels"].time = transform.parent.animation["weaponPanels"].length;

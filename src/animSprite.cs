@@ -21,6 +21,7 @@ public class animSprite : MonoBehaviour {
 	}	
 	
 	public void repeat(){
+	StopAllCoroutines();
 	index = 0;
 	Zero();
 	}

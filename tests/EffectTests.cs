@@ -55,7 +55,11 @@ public class EffectTests
 		Assert.True (hammer.animation.isPlaying && hammer.audio.isPlaying);
 		Assert.Single (choose.Objects, o => o.collider.enabled);
 
-		Engine.Run (0.5f);
+		// Restarting the sheet keeps a single chain of frames.
+		sheet.repeat ();
+		Engine.Run (0.25f);
+		Assert.True (sheet);
+		Engine.Run (0.25f);
 		Assert.True (sheet == null && timed == null && random);
 		Assert.True (hammer.animation.isPlaying);
 

@@ -80,6 +80,7 @@ public class HazardTests
 	[Theory]
 	[InlineData ("Player", 100, 70)]
 	[InlineData ("Player", 30, 0)]
+	[InlineData ("Player", 50, 20)]
 	[InlineData ("Wall", 100, 100)]
 	public void BombDamagesOnlyThePlayerAndLeavesZeroAtOrBelowDamage (string hit, float hp, float left)
 	{
@@ -89,6 +90,18 @@ public class HazardTests
 		Engine.Run (1);
 		Assert.True (bomb == null);
 		Assert.Equal (left, HP (ball));
+	}
+
+	[Fact]
+	public void ActivatedBombExplodesASecondLaterWhileThePlayerIsFar ()
+	{
+		GameObject ball = Level (new Vector3 (0, 0, 20));
+		Bomb bomb = MakeBomb (ball, Vector3.zero);
+		Engine.Step (0.02f);
+		bomb.Activation ();
+		Engine.Run (1.1f);
+		Assert.True (bomb == null);
+		Assert.Equal (100, HP (ball));
 	}
 
 	[Theory]
@@ -157,11 +170,14 @@ public class HazardTests
 		return laser;
 	}
 
-	[Fact]
-	public void LaserExtendsWhenNearThenDrainsHp ()
+	[Theory]
+	[InlineData (true)]
+	[InlineData (false)]
+	public void LaserExtendsWhenNearThenDrainsHp (bool pointer)
 	{
 		GameObject ball = Level (new Vector3 (0, 0, 9));
 		Laser laser = MakeLaser (ball);
+		if (!pointer) laser.pointer = null;
 		Engine.Run (0.5f);
 		Assert.Equal (new Vector3 (0, -1, 0), laser.MovingObj.transform.position);
 

@@ -231,12 +231,12 @@ public class LevelJobTests
 		GameObject joystick = Scene.Make ("Joystick", Vector3.zero, ui.transform);
 		for (int i = 0; i < 5; i++) ui = Scene.Make (button, Vector3.zero, ui.transform);
 		if (button == "Next") ui.AddComponent<NextBtn> ().LevelType = "A";
-		if (button == "Restart") ui.AddComponent<RestartBtn> ();
+		if (button == "Restart") ui.AddComponent<RestartBtn> ().Delay = 0.1f;
 		if (button == "MainMenu") ui.AddComponent<MainMenuBtn> ();
 		Engine.Step (0.02f);
 		Time.timeScale = scale;
 		ui.SendMessage ("OnClick");
-		Engine.Run (0.04f);
+		Engine.Run (0.2f);
 		Assert.Equal (level, Application.loadedLevelName);
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (button != "MainMenu", joystick.activeSelf);
@@ -435,6 +435,20 @@ public class LevelJobTests
 		Assert.Equal (gate.CloseAnim, gate.animation.clip);
 	}
 
+	[Fact]
+	public void DoorLeftWhileOpeningClosesOnceOpen ()
+	{
+		GameObject ball = Ball ();
+		Door door = Door (ball, null, 5);
+		Engine.Step (0.02f);
+		ball.transform.position = new Vector3 (0, 0, 5);
+		Engine.Step (0.02f);
+		ball.transform.position = Vector3.zero;
+		Engine.Run (0.5f);
+		Assert.Equal (door.animClose, door.animOBJ.animation.clip);
+		Assert.Equal (1, door.open);
+	}
+
 	// G6 Carrying
 
 	static GameObject Box (GameObject ball, GameObject button, float z)
@@ -468,17 +482,20 @@ public class LevelJobTests
 		return platform;
 	}
 
-	[Fact]
-	public void BallCarriesBoxOntoPlatformWhichOpensDoors ()
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void BallCarriesBoxOntoPlatformWhichOpensDoors (bool key)
 	{
 		GameObject ball = Ball (), button;
 		PlatformTrigger platform = Platform (ball, out button);
 		GameObject box = Box (ball, button, 3);
 		UILabel label = button.transform.GetChild (0).GetComponent<UILabel> ();
+		System.Action press = () => { if (key) Input.PressKey (KeyCode.E); else box.transform.GetChild (0).SendMessage ("Press"); };
 		ball.transform.position = new Vector3 (0, 0, 1);
 		Engine.Step (0.02f);
 		Assert.True (button.activeSelf);
-		box.transform.GetChild (0).SendMessage ("Press");
+		press ();
 		Engine.Run (0.4f);
 		Assert.Equal ("Put", label.text);
 		Assert.Equal (new Vector3 (0, 1, 1), box.transform.position);
@@ -487,7 +504,7 @@ public class LevelJobTests
 		Engine.Run (0.2f);
 		Assert.Equal (new Vector3 (0, 1, 10), box.transform.position);
 		Assert.Equal (platform.WireOff, platform.wire.renderer.sharedMaterials[1].color);
-		box.transform.GetChild (0).SendMessage ("Press");
+		press ();
 		Engine.Run (0.6f);
 		Assert.Equal ("Take", label.text);
 		Assert.Equal (new Vector3 (0, 0, 10), box.transform.position);

@@ -54,7 +54,8 @@ public class Arrow : MonoBehaviour {
 			NextArrow.GetComponent<Arrow>().Show();
 		}
 		
-		Destroy(gameObject);
+		// Destroyed once the child's finish clip has played.
+		Destroy(gameObject, gameObject.transform.GetChild(0).animation["ArrowDone"].length);
 	}
 	
 	

@@ -43,7 +43,7 @@ public class EnergyMachine : MonoBehaviour {
 				// When the player holds no more than is needed, all of it is given: for example 30
 				// needed and 20 held gives 20 and leaves the player at 0.
 				if (Player.GetComponent<Stats>().Energy <= EnergyGet){
-					TempEnergy += PlayerEnergy;
+					TempEnergy += Player.GetComponent<Stats>().Energy;
 					Player.GetComponent<Stats>().Energy = 0;}
 				// Otherwise only the shortfall is taken, cut to an integer, for example 30 of 45.
 				if (Player.GetComponent<Stats>().Energy > EnergyGet){
@@ -78,7 +78,7 @@ public class EnergyMachine : MonoBehaviour {
 					                                            SpeedFill));
 						}} 
 				// Done blocks another transfer until the player leaves the trigger.
-				Done = true;
+				Done = inTrigger;
 				// A float equality test decides when the machine is full.
 				if(TempEnergy == EnergyNeed){
 					audio.clip = DoneSound;

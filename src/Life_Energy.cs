@@ -25,17 +25,16 @@ public float Speed;
 	// divides by zero.
 	if (Vector3.Distance(EnergyBar.transform.localScale, new Vector3(Energy / MaxEnergy * maxXEnergy,59,1)) > 0.2f) 
 		{
-		// Time.time grows for as long as the game runs, so the lerp factor soon passes 1 and the
-		// bar jumps straight to its target.
+		// Each frame the bar closes a deltaTime*Speed share of the gap to its target.
 		EnergyBar.transform.localScale = Vector3.Lerp(EnergyBar.transform.localScale, new Vector3(Energy / MaxEnergy * maxXEnergy,59,1), 
-		                                         Time.time * Speed);
+		                                         Time.deltaTime * Speed);
 	
 		}                                      
 		                                       
 	if (Vector3.Distance(LifeBar.transform.localScale, new Vector3(Life / MaxLife * maxXLife,59,1)) > 0.2f) 
 		{
 		LifeBar.transform.localScale = Vector3.Lerp(LifeBar.transform.localScale, new Vector3(Life / MaxLife * maxXLife,59,1), 
-		                                         Time.time * Speed);
+		                                         Time.deltaTime * Speed);
 	
 		}                                      
 		

@@ -58,7 +58,7 @@ public class Stats : MonoBehaviour {
 	
 	void HPAdd(int Count){
 		if(HP < 100){
-		HP += Count;
+		HP = Mathf.Min(HP + Count, 100);
 		} else { 
 		HP = 100; 
 		}

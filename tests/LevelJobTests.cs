@@ -43,7 +43,7 @@ public class LevelJobTests
 		Life_Energy bars = Scene.Make<Life_Energy> ();
 		bars.Player = stats;
 		bars.MaxLife = 100;
-		bars.Speed = 1;
+		bars.Speed = 10;
 		bars.maxXLife = bars.maxXEnergy = 200;
 		bars.LifeBar = Scene.Make ("Life");
 		bars.EnergyBar = Scene.Make ("Energy");
@@ -314,6 +314,7 @@ public class LevelJobTests
 	{
 		GameObject arrow = Scene.Make ("Arrow");
 		Scene.Animated (Scene.Make ("Model", Vector3.zero, arrow.transform), "Arrow", 1).AddClip (Scene.Clip ("ArrowShow", 0.5f), "ArrowShow");
+		arrow.transform.GetChild (0).animation.AddClip (Scene.Clip ("ArrowDone", 0.3f), "ArrowDone");
 		arrow.AddComponent<Arrow> ().NextArrow = next ? next.gameObject : null;
 		return arrow.GetComponent<Arrow> ();
 	}
@@ -355,9 +356,10 @@ public class LevelJobTests
 		Assert.Equal (4, machine.Reciver.transform.localScale.y);
 		Assert.All (machine.WireLine, w => Assert.Equal (Color.blue, w.renderer.material.color));
 		Assert.True (air.turn.enabled && air.particles.isPlaying);
-		Assert.False (first);
+		Assert.True (first.transform.GetChild (0).animation.IsPlaying ("ArrowDone"));
 		Assert.True (second.transform.GetChild (0).animation.IsPlaying ("ArrowShow"));
 		Engine.Run (0.5f);
+		Assert.False (first);
 		Assert.Equal (block.BridgeOpenS, bridge.audio.clip);
 		Assert.True (second.transform.GetChild (0).animation.IsPlaying ("Arrow"));
 
@@ -365,7 +367,7 @@ public class LevelJobTests
 		Engine.Run (0.1f);
 		Assert.True (ball.rigidbody.velocity.y > 0);
 		ball.transform.position = new Vector3 (0, 0, 20);
-		Engine.Run (0.04f);
+		Engine.Run (0.4f);
 		Assert.False (second);
 	}
 

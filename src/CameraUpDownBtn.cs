@@ -8,7 +8,7 @@ public class CameraUpDownBtn : MonoBehaviour {
 		
 		// The stored offset is applied only to the camera's z, so x and y keep the scene's own
 		// values.
-		b = Camera.main.camera.transform.localPosition;
+		b = Camera.main.transform.localPosition;
 		if (PlayerPrefs.HasKey("CameraPos")){
 			b.z = PlayerPrefs.GetFloat("CameraPos");}
 		// With no saved index this is 0, and the first click then moves to positions[1].

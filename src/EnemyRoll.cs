@@ -47,11 +47,10 @@ public class EnemyRoll : MonoBehaviour {
 		
 		Vector3 attractionVector = (attractionPoint - myPosition).normalized;
 		float distance = Vector3.Magnitude(attractionPoint - myPosition);
-		float distance2 = Vector3.Distance(attractionPoint, myPosition);
 		// Enemies react only within 10 units; the alarm repeats every 0.1 s within 4 units and
 		// every 0.2 s otherwise.
-		if(distance2 <=10 || distance2<=0.5f){
-			if(distance2 <=4 || distance2<=0.5f){
+		if(distance <=10 || distance<=0.5f){
+			if(distance <=4 || distance<=0.5f){
 				AlarmDelay = 0.1f;
 			} else{AlarmDelay = 0.2f;}
 			

@@ -10,11 +10,9 @@ public class FollowArrow : MonoBehaviour {
 // Update is called once per frame
 void Update ()
 	{
-	 Vector3 postest= FollowingObject.transform.position  +  offset;
-
 	 // The lerp factor is frame-based, so the arrow eases toward the offset point instead of
 	 // snapping to it.
-	 gameObject.transform.position = Vector3.Lerp (gameObject.transform.position,postest,Time.deltaTime*speed);
+	 gameObject.transform.position = Vector3.Lerp (gameObject.transform.position,FollowingObject.transform.position + offset,Time.deltaTime*speed);
 	 gameObject.transform.LookAt(target);
 	}
 

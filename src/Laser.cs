@@ -125,13 +125,10 @@ public class Laser : MonoBehaviour {
 			if(pointer != null && pointer.activeSelf && hit.collider != null){
 				// Pulls the pointer 1% of the way back toward the turret, so it sits just off the
 				// hit surface.
-				Vector3 endPosition = hit.point + (transform.position - hit.point)*0.01f;
-				pointer.transform.position = endPosition;
-				Quaternion rotation = Quaternion.LookRotation(hit.normal,transform.up);
-				pointer.transform.rotation= rotation;
+				pointer.transform.position = hit.point + (transform.position - hit.point)*0.01f;
+				pointer.transform.rotation= Quaternion.LookRotation(hit.normal,transform.up);
 				// Zeroes the x tilt after facing the surface normal.
-				Vector3 thisTransform = new Vector3(0 ,pointer.transform.eulerAngles.y ,pointer.transform.eulerAngles.z);
-				pointer.transform.eulerAngles = thisTransform;
+				pointer.transform.eulerAngles = new Vector3(0 ,pointer.transform.eulerAngles.y ,pointer.transform.eulerAngles.z);
 			}
 		}
 	}

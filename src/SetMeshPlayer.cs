@@ -28,8 +28,6 @@ public class SetMeshPlayer : MonoBehaviour {
 			gameObject.GetComponent<MeshFilter>().sharedMesh = Meshes[0];
 			gameObject.renderer.materials = mat[0].mats;
 			gameObject.GetComponent<SetColor>().MaterialID = 2;}
-
-		gameObject.GetComponent<Stats>();
 	}
 	void Update(){
 		if(update){

@@ -46,7 +46,7 @@ public class SmoothLookAt : MonoBehaviour {
 				rotation, Time.deltaTime * damping);
 			}else{
 				_myTransform.rotation = Quaternion.FromToRotation(-Vector3.forward , 
-				(new Vector3(target.position.x, target.position.y, target.position.z) - _myTransform.position).normalized);
+				(target.position - _myTransform.position).normalized);
 				
 				float dist = Vector3.Distance(target.position, _myTransform.position);
 				if(dist < minDistance){

@@ -66,7 +66,7 @@ public class Tesla : MonoBehaviour {
 			// LookAt.
 			LookAtPivot.transform.Rotate (0, 180, 0, Space.Self);
 
-			ParticleSystem bold = Instantiate (Bold, LookAtPivot.transform.position, LookAtPivot.transform.localRotation) as ParticleSystem;
+			Instantiate (Bold, LookAtPivot.transform.position, LookAtPivot.transform.localRotation);
 			ParticleSystem Dmg = Instantiate (DmgElectro, NearestTarget.transform.position, Quaternion.identity) as ParticleSystem;
 			Dmg.transform.parent = NearestTarget;
 

@@ -31,9 +31,7 @@ public class Timer : MonoBehaviour
 				int minutes_ = Mathf.FloorToInt(myTimer / 60);
 				int seconds_ = Mathf.FloorToInt(myTimer - minutes_ * 60);
 				
-				string niceTime_ = string.Format("{00:00}:{01:00}", minutes_, seconds_);
-				
-				myLabel.text = niceTime_;
+				myLabel.text = string.Format("{00:00}:{01:00}", minutes_, seconds_);
 		}
 
 		// Elapsed time keeps counting every frame whatever the countdown is doing.
@@ -41,9 +39,7 @@ public class Timer : MonoBehaviour
 
 		int minutesLeft = Mathf.FloorToInt(myTimerLeft / 60);
 		int secondsLeft = Mathf.FloorToInt(myTimerLeft - minutesLeft * 60);
-		string niceTimeLeft = string.Format("{00:00}:{01:00}", minutesLeft, secondsLeft);
-
-		time_ = niceTimeLeft;
+		time_ = string.Format("{00:00}:{01:00}", minutesLeft, secondsLeft);
 					
 		if (myTimer < 0){
 			gameObject.GetComponent<UILabel>().color = Color.red;

@@ -28,7 +28,7 @@ public class animSprite : MonoBehaviour {
 	
 		public void Zero(){	
 		float u = index % uvAnimationTileX;
-		float v = (int)(index / uvAnimationTileX);
+		float v = index / uvAnimationTileX;
 		// Rows are counted from the top of the texture. For example with 24 by 1 tiles, index 5
 		// gives an offset of 5/24 across and 0 down.
 		offset = new Vector2(u*size.x, 1.0f - size.y - v*size.y);

@@ -6,7 +6,7 @@ using UnityEngine;
 
 
 
-public class btn_select : UnityEngine.MonoBehaviour {
+public class btn_select : MonoBehaviour {
 
 		public Color pressColor;
 		public Color disColor;
@@ -19,7 +19,7 @@ public class btn_select : UnityEngine.MonoBehaviour {
 	/// and re-enables the others; exactly one button in the group is clickable-off.
 	/// </summary>
 	void OnClick(){
-			UnityEngine.PlayerPrefs.SetInt("Options_Control", Ctrl_ID);
+			PlayerPrefs.SetInt("Options_Control", Ctrl_ID);
 
 			gameObject.transform.FindChild("Background").GetComponent<UISprite>().color = pressColor;
 			gameObject.collider.enabled = false;

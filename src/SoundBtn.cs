@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 
 public class SoundBtn : MonoBehaviour {
 	public string type; // "Music" or "SFX".

@@ -54,10 +54,10 @@ public class Air : MonoBehaviour {
 	/// <param name="col">"Удаляет Игрока из списка и Устанавлиает скорость "Speed" = 216"</param>
 	void OnTriggerExit(Collider col){
 		if(col.rigidbody != null && on == true){
-			foreach(Rigidbody Act in forceGM){
-				if(Act != null && Act.GetComponent<BallP>() != null){
+			foreach(Rigidbody body in forceGM){
+				if(body != null && body.GetComponent<BallP>() != null){
 					// Every listed ball is set back to speed 216, not only the one leaving.
-					Act.GetComponent<BallP>().speed = 216; // Возврат скорости
+					body.GetComponent<BallP>().speed = 216; // Возврат скорости
 				}
 			}
 			forceGM.Remove(col.rigidbody);	 // Удаление
@@ -71,12 +71,12 @@ public class Air : MonoBehaviour {
 		
 		// Логика работы обьекта на враге если включен ветер
 		// Если в списке появится ктото еще, то перемножится цикл на неопределенное количество подходящих к обьекту	
-		foreach(Rigidbody Act in forceGM){
-			if(Act != null && on == true){
+		foreach(Rigidbody body in forceGM){
+			if(body != null && on == true){
 					
 				// Новое значение для выброса
 				float RandForce = Mathf.Lerp(AddForceMin, AddForceMax, Random.Range(0.35f,1));
-				Act.AddForce(dir*RandForce);
+				body.AddForce(dir*RandForce);
 			}
 		}
 	}

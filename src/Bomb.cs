@@ -142,14 +142,14 @@ public class Bomb : MonoBehaviour {
 							Player.GetComponent<Stats>().HP = 0;}}
 
 				// The effect spawns 1.1 units below the bomb's centre.
-				ParticleSystem tmp = Instantiate(explo, new Vector3(transform.position.x, transform.position.y -1.1f, transform.position.z), exprot) as ParticleSystem;
+				ParticleSystem effect = Instantiate(explo, new Vector3(transform.position.x, transform.position.y -1.1f, transform.position.z), exprot) as ParticleSystem;
 
 				if(!IsGrounded()){
 						// In the air the effect's first child is hidden.
-						tmp.transform.GetChild(0).gameObject.SetActive(false);}
-				tmp.Play();
-				tmp.audio.Play();
-				tmp.transform.parent = null;
+						effect.transform.GetChild(0).gameObject.SetActive(false);}
+				effect.Play();
+				effect.audio.Play();
+				effect.transform.parent = null;
 
 				// The bomb leaves the machine's list before it is destroyed so the list holds no
 				// destroyed entries.

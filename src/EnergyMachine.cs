@@ -89,8 +89,8 @@ public class EnergyMachine : MonoBehaviour {
 							if(DopColorForChange != null){
 						DopColorForChange.renderer.materials[DopColor_N].color = WireOn;}
 						if(dop != null){
-							foreach(Renderer Dp in dop){
-								Dp.material.color = WireOn;}
+							foreach(Renderer extra in dop){
+								extra.material.color = WireOn;}
 							
 							}
 

@@ -85,8 +85,8 @@ public void Start_Finish()
 		// the map.
 		if(PlayerPrefs.HasKey("Stars_lvl"+Application.loadedLevel))
 		{
-		int LVL = PlayerPrefs.GetInt("Stars_lvl"+Application.loadedLevel);
-		if(Cur_StarCount > LVL)
+		int savedStars = PlayerPrefs.GetInt("Stars_lvl"+Application.loadedLevel);
+		if(Cur_StarCount > savedStars)
 		{
 		PlayerPrefs.SetInt("Stars_lvl"+Application.loadedLevel,Cur_StarCount);
 		}

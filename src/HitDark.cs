@@ -59,8 +59,8 @@ public class HitDark : MonoBehaviour
 		{
 	      Handheld.Vibrate();
 		}
-	  Color PanelCOLOR = Color.white;
-	  PanelCOLOR.a = a_chanel_main;
+	  Color panelColor = Color.white;
+	  panelColor.a = a_chanel_main;
 	  
 	  Color energy_hit = energy_hit_color;
 
@@ -68,7 +68,7 @@ public class HitDark : MonoBehaviour
       EnergySphere.renderer.material.color = energy_hit;
 
 	  panel.spriteName = spritename;
-	  panel.color= PanelCOLOR;
+	  panel.color= panelColor;
 	  panel.gameObject.SetActive(true);
 	  StartCoroutine(off(time));
   }

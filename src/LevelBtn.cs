@@ -62,23 +62,23 @@ public class LevelBtn : MonoBehaviour {
 		switch (Status)
 		   {
 		   case 0 :
-		    foreach(GameObject Cub in Bridge)
+		    foreach(GameObject cube in Bridge)
 			{
-		    Cub.renderer.material.color = StatusColor[0];
+		    cube.renderer.material.color = StatusColor[0];
 			}
 		   break;
 		   
 		   case 1 :
-		    foreach(GameObject Cub in Bridge)
+		    foreach(GameObject cube in Bridge)
 			{
-		    Cub.renderer.material.color = StatusColor[1];
+		    cube.renderer.material.color = StatusColor[1];
 			}
 		   break;
 		   
 		   case 2 :
-		    foreach(GameObject Cub in Bridge)
+		    foreach(GameObject cube in Bridge)
 			{
-		    Cub.renderer.material.color = StatusColor[2];
+		    cube.renderer.material.color = StatusColor[2];
 			}
 			break;
 			
@@ -92,9 +92,9 @@ public class LevelBtn : MonoBehaviour {
 		switch(Stars_Count)
 		    {
 		   case 0 :
-			foreach(GameObject STAR in Stars)
+			foreach(GameObject star in Stars)
 			   {
-			    STAR.renderer.materials[1].color = ColorStars[0];
+			    star.renderer.materials[1].color = ColorStars[0];
 			   }
 		    break;
 		   

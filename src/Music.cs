@@ -20,12 +20,12 @@ public class Music : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("Option_Music")){PlayerPrefs.SetInt("Option_Music", 1);}
 		
 		////////////////////////////
-		GameObject[] Find = GameObject.FindGameObjectsWithTag("Music"); 
+		GameObject[] musicObjects = GameObject.FindGameObjectsWithTag("Music"); 
 		// Ищем что бы был только 1 экземпляр в другой уровень не переходило 2, а просто уничтожало бы то 1, что еще до этого было.
-		foreach(GameObject Objects in Find){
+		foreach(GameObject musicObject in musicObjects){
 			// When a kept copy already exists, the one arriving with the new scene destroys
 			// itself.
-			if( Objects == gameObject && Find.Length == 2){
+			if( musicObject == gameObject && musicObjects.Length == 2){
 				Destroy(gameObject);
 			}	
 		}
@@ -78,15 +78,15 @@ public class Music : MonoBehaviour {
 		yield return new WaitForSeconds(TempClip.length - audio.time);
 			
 			// Рандом следующего трека
-			AudioClip TempC = SoundClip[Random.Range(0, SoundClip.Length)];
+			AudioClip nextClip = SoundClip[Random.Range(0, SoundClip.Length)];
 			
-			if(TempC == TempClip){
+			if(nextClip == TempClip){
 				// Иначе новый запустится такой же как и предыдущий
 				TempClip = SoundClip[Random.Range(0, SoundClip.Length)];
 				audio.clip = TempClip;
 			}
 			else{
-				TempClip = TempC;
+				TempClip = nextClip;
 				audio.clip = TempClip;
 			}
 			audio.Play();

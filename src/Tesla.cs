@@ -21,11 +21,11 @@ public class Tesla : MonoBehaviour {
 	
 		Nearest ();
 
-		// Active stays true for the whole of Bit, so only one strike runs at a time.
+		// Active stays true for the whole of Strike, so only one strike runs at a time.
 		if (!Active)
 			if (NearestTarget != null)
 				if (Targets.Count > 0)
-					StartCoroutine (Bit ());
+					StartCoroutine (Strike ());
 
 		// The glow eases toward ColorsWave[1] while anything is in range and back toward
 		// ColorsWave[0] when empty, so ColorsWave needs at least two entries.
@@ -46,7 +46,7 @@ public class Tesla : MonoBehaviour {
 			Targets.Remove(col.transform);
 	}
 
-	IEnumerator Bit () {
+	IEnumerator Strike () {
 		
 		Active = true;
 		yield return new WaitForSeconds (Delay);
@@ -90,17 +90,17 @@ public class Tesla : MonoBehaviour {
 		// Targets 1000 or more units away are never chosen. Destroyed entries test false and are
 		// skipped.
 		float dist = 1000;
-		Transform Nearest = null;
+		Transform nearest = null;
 
 		for (int i = 0; i < Targets.Count; i++) {
 			if (Targets[i])
 				if (Vector3.Distance(Targets[i].position ,transform.position) < dist) {
 					dist = Vector3.Distance(Targets[i].position ,transform.position);
-					Nearest = Targets[i];
+					nearest = Targets[i];
 				}
 		}
 
-		NearestTarget = Nearest;
+		NearestTarget = nearest;
 	}
 
 

@@ -8,7 +8,7 @@ public class DisabledByOption : MonoBehaviour {
 	public bool Render; //if true, then renderer gone.
 	public bool FX; //if true, FX particle gone.
 	public bool FX_Min; //if true, than emisson rate decreased.
-	float fx_min;
+	float fx_rate;
 	public int fx_min_minus; 
 	public string temp_opt; //temporary remember option settings.
 	public string opt; //option settings for this object.
@@ -19,7 +19,7 @@ public class DisabledByOption : MonoBehaviour {
 	void Awake(){
 		temp_opt = PlayerPrefs.GetString ("Option_Graph");
 		if(FX)
-			fx_min = gameObject.GetComponent<ParticleSystem> ().emissionRate; //record emission rate
+			fx_rate = gameObject.GetComponent<ParticleSystem> ().emissionRate; //record emission rate
 		SetOpt();
 	}
 	void SetOpt(){
@@ -28,7 +28,7 @@ public class DisabledByOption : MonoBehaviour {
 				gameObject.GetComponent<MeshRenderer> ().enabled = false;
 			if(FX){
 				if(FX_Min){
-					gameObject.GetComponent<ParticleSystem>().emissionRate = fx_min - fx_min_minus;
+					gameObject.GetComponent<ParticleSystem>().emissionRate = fx_rate - fx_min_minus;
 				} else {
 					gameObject.GetComponent<ParticleSystem>().enableEmission = false;
 					gameObject.GetComponent<ParticleSystem>().renderer.enabled = false;
@@ -42,7 +42,7 @@ public class DisabledByOption : MonoBehaviour {
 				gameObject.GetComponent<MeshRenderer> ().enabled = true;
 			if(FX){
 				if(FX_Min){
-					gameObject.GetComponent<ParticleSystem>().emissionRate = fx_min;
+					gameObject.GetComponent<ParticleSystem>().emissionRate = fx_rate;
 				} else {
 					gameObject.GetComponent<ParticleSystem>().enableEmission = true;
 					gameObject.GetComponent<ParticleSystem>().renderer.enabled = true;
